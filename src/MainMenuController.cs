@@ -290,7 +290,7 @@ public class MainMenuController : MonoBehaviour {
 		}
 		
 		//show presents
-        GuiMenuScreenTextures presentsTextureGui = MenuScreen.CreateGuiTexture("PresentsTexture", transform, new Vector3(0.5f, 0.84f, 0.5f), presentsTexture, Tools.ScaledRect(-presentsTextureWidth / 2, -presentsTextureWidth * presentsTexture.height / presentsTexture.width / 2, presentsTextureWidth, presentsTextureWidth * presentsTexture.height / presentsTexture.width, false, false, true));
+        GUITexture presentsTextureGui = MenuScreen.CreateGuiTexture("PresentsTexture", transform, new Vector3(0.5f, 0.84f, 0.5f), presentsTexture, Tools.ScaledRect(-presentsTextureWidth / 2, -presentsTextureWidth * presentsTexture.height / presentsTexture.width / 2, presentsTextureWidth, presentsTextureWidth * presentsTexture.height / presentsTexture.width, false, false, true));
 		// The texture starts at zero scale, so it is hidden until something scales it up. Its
 		// height keeps the texture's aspect ratio: with a width of 400 and a 512x256 texture, it
 		// is 200 high and offset by (-200, -100) so it is centred on its anchor.

@@ -215,7 +215,7 @@ public class MenuScreen : MonoBehaviour {
 		};
 		GUIStyle rightStyle = new GUIStyle()
 		{
-			font = fontLeft,
+			font = fontRight,
 			alignment = TextAnchor.MiddleLeft,
 			normal = {
 				textColor = Color.white

@@ -672,6 +672,7 @@ public class PersonController :  MonoBehaviour
     private void Update()
 	{
 		UpdateAnimation();
+        blink.enabled = rebirth;
 
         // After game over only the fall animation runs. Movement, input and meter updates all
         // stop.
@@ -1286,8 +1287,7 @@ public class PersonController :  MonoBehaviour
         }
 
         // Each crash or empty-meter state plays the fall animation and sets updateAnimation to
-        // false, so it fires only once. Rebirth does not set it back to true, so a revived
-        // character keeps the last animation until Restart.
+        // false, so it fires only once. Rebirth sets it back to true.
         if (smashed)
         {
             CharacterAnimation.CrossFade("fallBoth");
@@ -1333,6 +1333,7 @@ public class PersonController :  MonoBehaviour
         RefreshAlcohol();
         smashed = false;
         alcoholIsOver = false;
+        updateAnimation = true;
         ShowRebirthEffect();
         var waiter = gameObject.AddComponent<Waiter>();
         waiter.WaitingTime = RebirthTime;

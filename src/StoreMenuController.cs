@@ -37,7 +37,7 @@ public class StoreMenuController : MonoBehaviour
     private static string UpgradeEverythingInAppPurchaseId3 = "com.waterfootball.120000";
     private static string UpgradeEverythingInAppPurchaseId4 = "com.waterfootball.350000";
 
-    private static string[] InAppPurchaseIds = new string[] {UpgradeEverythingInAppPurchaseId, UpgradeEverythingInAppPurchaseId1, UpgradeEverythingInAppPurchaseId2, UpgradeEverythingInAppPurchaseId3, UpgradeEverythingInAppPurchaseId4 };
+    public static string[] InAppPurchaseIds = new string[] {UpgradeEverythingInAppPurchaseId, UpgradeEverythingInAppPurchaseId1, UpgradeEverythingInAppPurchaseId2, UpgradeEverythingInAppPurchaseId3, UpgradeEverythingInAppPurchaseId4 };
 
     #region Settings
 
@@ -457,8 +457,35 @@ public class StoreMenuController : MonoBehaviour
         button.IsSelected = true;
     }
 
-    private void BuyBottles(string prod_id)
+    /// <summary>
+    /// Buys the pack through Google billing; its success event credits the pack's footballs. The
+    /// handlers are removed before they are added, so a pack is credited once.
+    /// </summary>
+    public static void BuyBottles(string prod_id)
     {
+        GoogleIAB.purchaseSucceededEvent -= OnPurchaseSucceeded;
+        GoogleIAB.purchaseSucceededEvent += OnPurchaseSucceeded;
+        GoogleIAB.purchaseFailedEvent -= OnPurchaseFailed;
+        GoogleIAB.purchaseFailedEvent += OnPurchaseFailed;
+        GoogleIAB.purchaseProduct(prod_id);
+    }
+
+    private static void OnPurchaseSucceeded(string prod_id)
+    {
+        AddBottlesToTotalBottlesCount(BottlesInPack(prod_id));
+    }
+
+    private static void OnPurchaseFailed(string reason)
+    {
+        Debug.Log("Purchase failed: " + reason);
+    }
+
+    /// <summary>
+    /// A pack holds the number its id ends with: "com.waterfootball.7500" holds 7500.
+    /// </summary>
+    public static int BottlesInPack(string prod_id)
+    {
+        return int.Parse(prod_id.Substring(prod_id.LastIndexOf('.') + 1));
     }
 
     private static void AddBottlesToTotalBottlesCount(int addBottleCount)

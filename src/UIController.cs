@@ -702,6 +702,7 @@ public class UIController : MonoBehaviour
 		
 		void FacebookShareOnClicked()
 		{
+			Facebook.Login(OnFacebookLogin);
 		}
 		
 		static private void OnFacebookLogin()
@@ -711,14 +712,17 @@ public class UIController : MonoBehaviour
 		
 		public static void FacebookShowPostMessageDialog()
 		{
+			Facebook.PostMessage(ShareMessage, Instance.OnFacebookMessageSent);
 		}
 
 		private void OnFacebookMessageSent(string url)
 		{
+			Debug.Log("Facebook message sent: " + url);
 		}
 
 		void TwitterShareOnClicked()
 		{
+			Twitter.Login(OnTwitterLogin);
 		}
 		
 		static private void OnTwitterLogin()
@@ -727,10 +731,17 @@ public class UIController : MonoBehaviour
 		}
 		public static void TwitterComposeTweet()
 		{
+			Twitter.PostTweet(ShareMessage, Instance.OnTwitterMessageSent);
 		}
 		
 		public void OnTwitterMessageSent()
 		{
+			Debug.Log("Tweet sent");
+		}
+
+		private static string ShareMessage
+		{
+			get { return string.Format("I scored {0:N0} points in my last run!", StatsController.Instance.Score); }
 		}
 			
 #endregion

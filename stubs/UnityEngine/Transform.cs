@@ -1,0 +1,125 @@
+// Stand-in for the Unity engine: the transform hierarchy with local and world poses.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum Space { World, Self }
+
+	public sealed class Transform : Component, IEnumerable
+	{
+		private Vector3 pos = Vector3.zero, scale = Vector3.one;
+		private Quaternion rot = Quaternion.identity;
+		[System.NonSerialized] private Transform parentTransform;
+		[System.NonSerialized] internal readonly List<Transform> children = new List<Transform>();
+
+		public Vector3 localPosition { get { return pos; } set { pos = value; } }
+		public Quaternion localRotation { get { return rot; } set { rot = value; } }
+		public Vector3 localScale { get { return scale; } set { scale = value; } }
+		public Vector3 localEulerAngles { get { return rot.eulerAngles; } set { rot = Quaternion.Euler(value); } }
+
+		public Vector3 position
+		{
+			get { return parentTransform == null ? pos : parentTransform.TransformPoint(pos); }
+			set { pos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+		}
+		public Quaternion rotation
+		{
+			get { return parentTransform == null ? rot : parentTransform.rotation * rot; }
+			set { rot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 lossyScale { get { return parentTransform == null ? scale : Vector3.Scale(parentTransform.lossyScale, scale); } }
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+
+		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
+		public Transform parent
+		{
+			get { return parentTransform; }
+			set
+			{
+				Vector3 p = position, s = lossyScale;
+				Quaternion r = rotation;
+				SetParentKeepLocal(value);
+				position = p;
+				rotation = r;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
+				scale = new Vector3(ps.x == 0 ? s.x : s.x / ps.x, ps.y == 0 ? s.y : s.y / ps.y, ps.z == 0 ? s.z : s.z / ps.z);
+			}
+		}
+
+		internal void SetParentKeepLocal(Transform value)
+		{
+			if (parentTransform != null) parentTransform.children.Remove(this);
+			parentTransform = value;
+			if (value != null) value.children.Add(this);
+		}
+
+		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
+		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+
+		/// <summary>The child of that name, or a path of child names separated by '/'; null when none.</summary>
+		public Transform Find(string name)
+		{
+			Transform t = this;
+			foreach (var part in name.Split('/'))
+			{
+				t = t.children.Find(c => c.name == part);
+				if (t == null) return null;
+			}
+			return t;
+		}
+		public Transform FindChild(string name) { return Find(name); }
+
+		public bool IsChildOf(Transform p) { return this == p || (parentTransform != null && parentTransform.IsChildOf(p)); }
+
+		/// <summary>This transform and all below it, parents first.</summary>
+		internal IEnumerable<Transform> Subtree()
+		{
+			yield return this;
+			foreach (var c in children.ToArray())
+				foreach (var t in c.Subtree()) yield return t;
+		}
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			var inParent = pos + rot * Vector3.Scale(scale, p);
+			return parentTransform == null ? inParent : parentTransform.TransformPoint(inParent);
+		}
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (parentTransform != null) p = parentTransform.InverseTransformPoint(p);
+			var v = Quaternion.Inverse(rot) * (p - pos);
+			return new Vector3(scale.x == 0 ? 0 : v.x / scale.x, scale.y == 0 ? 0 : v.y / scale.y, scale.z == 0 ? 0 : v.z / scale.z);
+		}
+		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+
+		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+
+		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
+		public void Rotate(Vector3 eulerAngles, Space relativeTo)
+		{
+			var q = Quaternion.Euler(eulerAngles);
+			if (relativeTo == Space.Self) rot = rot * q;
+			else rotation = q * rotation;
+		}
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Rotate(Vector3 axis, float angle) { rot = rot * Quaternion.AngleAxis(angle, axis); }
+
+		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
+			var d = worldPosition - position;
+			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+		}
+	}
+}
