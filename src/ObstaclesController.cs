@@ -8,8 +8,9 @@ using UnityEngine;
 /// It places them from HidrancesProperties' prefabs through ObjectsPool as children of their part,
 /// in the part's middle: lanes PersonController's stripeWidth apart, hazards at their prefab's
 /// height above the floor, footballs and pick-ups at the player's height. While the gloves are on,
-/// footballs near the player come to it. The scene sets AlcoholPeriod; HidrancesProperties needs a
-/// prefab of each hazard it uses, of Alcohol, PortalEnd and of each power-up pick-up.
+/// footballs near the player come to it. The scene sets AlcoholPeriod; HidrancesProperties needs at
+/// least one hazard prefab, and one each of Alcohol, PortalEnd, Portal, Claw, WineBooster and
+/// GoldenStaff.
 /// </summary>
 public class ObstaclesController : MonoBehaviour
 {
