@@ -60,6 +60,8 @@ namespace UnityEngine
 			foreach (var go in Objects.ToArray())
 				if (go.activeInHierarchy)
 					foreach (var c in go.components.ToArray()) Awaken(c);
+			// As in Unity, what Awake destroyed during the load is gone before the first Update.
+			DestroyDue();
 		}
 
 		/// <summary>Takes a built object out of the scene: it gets no messages and serves as a prefab to Instantiate.</summary>
@@ -77,8 +79,12 @@ namespace UnityEngine
 		public static void Tap(Vector2 guiPoint) { GUI.QueueTap(guiPoint); }
 		/// <summary>What the last GUI pass drew, in order.</summary>
 		public static IList<DrawnElement> Drawn { get { return GUI.drawn; } }
-		/// <summary>The engine's mouse raycast hit this object: OnMouseDown, then OnMouseUp.</summary>
-		public static void Click(GameObject go) { SendToObject(go, "OnMouseDown"); SendToObject(go, "OnMouseUp"); }
+		/// <summary>The engine's mouse raycast hit this object: OnMouseDown, then OnMouseUp unless that made it inactive (inactive objects get no messages).</summary>
+		public static void Click(GameObject go)
+		{
+			foreach (var message in new[] { "OnMouseDown", "OnMouseUp" })
+				if (go.activeInHierarchy) SendToObject(go, message);
+		}
 
 		/// <summary>Runs one frame of dt seconds of real time.</summary>
 		public static void Step(float dt)
@@ -102,10 +108,15 @@ namespace UnityEngine
 			foreach (var b in LiveBehaviours()) { GUI.BeginScript(); Call(b, "OnGUI"); }
 			GUI.EndPass();
 			RunCoroutines(true);
-			foreach (var pair in toDestroy.ToArray())
-				if (pair.Value <= Time.time) { toDestroy.Remove(pair); DestroyNow(pair.Key); }
+			DestroyDue();
 			Input.EndFrame();
 			if (levelToLoad >= 0) LoadLevel(levelToLoad);
+		}
+
+		private static void DestroyDue()
+		{
+			foreach (var pair in toDestroy.ToArray())
+				if (pair.Value <= Time.time) { toDestroy.Remove(pair); DestroyNow(pair.Key); }
 		}
 
 		private static List<MonoBehaviour> LiveBehaviours()
