@@ -83,8 +83,8 @@ public class NewHighscore : MonoBehaviour
 			
 			if (started)
 			{
-				//fade in..
-				if (Time.time <= startTime + flyTime)
+				//fade in, then hold: Lerp clamps, so the splash rests at messageX fully shown whatever frame ended the fly-in
+				if (Time.time <= startTime + flyTime + showTime)
 				{
 					currentX = Mathf.Lerp(startX, messageX, (Time.time - startTime) / flyTime);
 					// Alpha starts at -2 so that it stays at or below zero for the first two

@@ -50,6 +50,8 @@ namespace UnityEngine
 		public static Camera main { get { var go = GameObject.FindWithTag("MainCamera"); return go != null ? go.camera : null; } }
 	}
 
+	/// <summary>Serializable, so an instantiated Animation gets states of its own, as in Unity.</summary>
+	[System.Serializable]
 	public sealed class AnimationState
 	{
 		public string name;
