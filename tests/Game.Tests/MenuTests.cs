@@ -134,6 +134,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void PaidPackCreditsItsFootballsOnce()
+		{
+			Start("TotalBottles=100");
+			GoogleIAB.PayForTests = true;
+			Tap("Upgrade");
+			Tap("Get footballs");
+			Tap("20,000 footballs");
+			Tap("7,500 footballs");
+			Assert.Equal(27600, PlayerPrefs.GetInt("TotalBottles"));
+			Assert.Empty(Engine.Errors);
+		}
+
+		[Fact]
 		public void LeaderboardShowsTheHighestScore()
 		{
 			Start("HighestScore=4321");
