@@ -221,7 +221,7 @@ namespace Player
 
 			// The letters on the first parts, before the first hazards, and what counts them.
 			var sound = Make("AlphabetSound");
-			sound.AddComponent<AudioSource>().playOnAwake = false;
+			sound.AddComponent<AudioSource>();
 			sound.AddComponent<AlphabetSound>().AlphabetSoundList = new[] { Clip("letter-a"), Clip("letter-b"), Clip("letter-c") };
 			var letters = Make("Alphabets");
 			letters.AddComponent<textvalue>();

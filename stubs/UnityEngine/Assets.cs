@@ -17,13 +17,11 @@ namespace UnityEngine
 
 	public class Font : Object
 	{
-		public Font() { }
 		public Font(string name) { this.name = name; }
 	}
 
 	public class AudioClip : Object
 	{
-		public float length = 1;
 	}
 
 	public class AnimationClip : Object
@@ -41,13 +39,10 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-		public static Camera main { get { var go = GameObject.FindWithTag("MainCamera"); return go != null ? go.camera : null; } }
 	}
 
 	/// <summary>Serializable, so an instantiated Animation gets states of its own, as in Unity.</summary>
@@ -57,13 +52,11 @@ namespace UnityEngine
 		public string name;
 		public AnimationClip clip;
 		public float speed = 1;
-		public float time;
-		public bool enabled;
 		public float length { get { return clip.length; } }
 	}
 
 	/// <summary>Named states with their speed and length; Play and CrossFade set the playing state.</summary>
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		private readonly List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
@@ -71,9 +64,6 @@ namespace UnityEngine
 		public string playing { get; private set; }
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -87,15 +77,10 @@ namespace UnityEngine
 		{
 			var state = this[animation];
 			if (state == null) return false;
-			foreach (var s in states) s.enabled = false;
-			state.enabled = true;
-			state.time = 0;
 			playing = animation;
 			return true;
 		}
 		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Stop() { playing = null; foreach (var s in states) s.enabled = false; }
 	}
 
 	/// <summary>What was played since the host last looked: clip names, music apart.</summary>
@@ -108,18 +93,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public float pitch = 1;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
-		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
-			isPlaying = clip != null;
 			if (clip != null) Audio.Played.Add((loop ? "music " : "sound ") + clip.name);
 		}
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{

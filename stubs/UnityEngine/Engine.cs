@@ -182,7 +182,7 @@ namespace UnityEngine
 					else
 					{
 						if (c.awoken && c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
-						if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c, null);
+						if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c);
 					}
 				}
 			}
@@ -231,7 +231,7 @@ namespace UnityEngine
 		{
 			if (active && c.awoken && c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
 			if (c.awoken) Send(c, "OnDestroy");
-			if (c is MonoBehaviour) { StopCoroutines((MonoBehaviour)c, null); CancelInvoke((MonoBehaviour)c, null); }
+			if (c is MonoBehaviour) { StopCoroutines((MonoBehaviour)c); CancelInvokes((MonoBehaviour)c); }
 			c.destroyed = true;
 		}
 
@@ -263,7 +263,7 @@ namespace UnityEngine
 
 		private static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			var go = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name, false) { tag = src.tag };
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.SetParentKeepLocal(parent);
@@ -284,7 +284,7 @@ namespace UnityEngine
 			for (var t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)
-					    && (f.IsPublic || t.Assembly == typeof(Engine).Assembly || f.IsDefined(typeof(SerializeField), false)))
+					    && (f.IsPublic || t.Assembly == typeof(Engine).Assembly))
 						yield return f;
 		}
 
@@ -366,14 +366,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the message on the component when its class has it, private ones too; an IEnumerator result runs as a coroutine.</summary>
-		public static void Send(Component c, string message, params object[] args)
+		internal static void Send(Component c, string message, params object[] args)
 		{
 			var m = FindMethod(c.GetType(), message, args.Length);
 			if (m == null) return;
 			try
 			{
 				var result = m.Invoke(c, args);
-				if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result, message);
+				if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -383,7 +383,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends the message to every component of the object.</summary>
-		public static void SendToObject(GameObject go, string message, params object[] args)
+		internal static void SendToObject(GameObject go, string message, params object[] args)
 		{
 			foreach (var c in go.components.ToArray())
 				if (!c.destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled)) Send(c, message, args);
@@ -393,9 +393,9 @@ namespace UnityEngine
 
 		#region Coroutines and invokes
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, methodName = name };
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -411,7 +411,7 @@ namespace UnityEngine
 			co.yieldedFrame = Time.frameCount;
 			co.waitingFor = current;
 			if (current is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)current).seconds;
-			else if (current is IEnumerator) co.waitingFor = StartCoroutine(co.owner, (IEnumerator)current, null);
+			else if (current is IEnumerator) co.waitingFor = StartCoroutine(co.owner, (IEnumerator)current);
 		}
 
 		private static void RunCoroutines(bool endOfFrame)
@@ -430,10 +430,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
+		private static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (var co in coroutines.ToArray())
-				if (co.owner == owner && (name == null || co.methodName == name)) { co.done = true; coroutines.Remove(co); }
+				if (co.owner == owner) { co.done = true; coroutines.Remove(co); }
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
@@ -441,14 +441,9 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		private static void CancelInvokes(MonoBehaviour owner)
 		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Any(i => i.owner == owner && i.method == method);
+			invokes.RemoveAll(i => i.owner == owner);
 		}
 
 		private static void RunInvokes()

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 
 	[Serializable]
 	public class GUIStyleState
@@ -20,12 +19,12 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState();
 		public Font font;
 		public int fontSize;
 		public TextAnchor alignment;
 		public bool wordWrap;
-		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
+		public RectOffset padding = new RectOffset();
 		public float fixedWidth, fixedHeight;
 
 		public GUIStyle() { }
@@ -34,11 +33,8 @@ namespace UnityEngine
 			name = other.name; font = other.font; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap;
 			fixedWidth = other.fixedWidth; fixedHeight = other.fixedHeight;
 			normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
-			hover = new GUIStyleState { background = other.hover.background, textColor = other.hover.textColor };
 			active = new GUIStyleState { background = other.active.background, textColor = other.active.textColor };
 			padding = new RectOffset(other.padding.left, other.padding.right, other.padding.top, other.padding.bottom);
-			margin = new RectOffset(other.margin.left, other.margin.right, other.margin.top, other.margin.bottom);
-			border = new RectOffset(other.border.left, other.border.right, other.border.top, other.border.bottom);
 		}
 	}
 
@@ -46,7 +42,6 @@ namespace UnityEngine
 	public class GUISkin : Object
 	{
 		public Font font;
-		public GUIStyle box = new GUIStyle { name = "box" };
 		public GUIStyle button = new GUIStyle { name = "button" };
 		public GUIStyle label = new GUIStyle { name = "label" };
 		public GUIStyle horizontalSlider = new GUIStyle { name = "horizontalslider" };
@@ -73,9 +68,8 @@ namespace UnityEngine
 		private static Vector2 lastTap;
 		internal static List<DrawnElement> drawing = new List<DrawnElement>(), drawn = new List<DrawnElement>();
 
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static Color color = Color.white, backgroundColor = Color.white;
 		public static int depth;
-		public static bool enabled = true;
 
 		public static GUISkin skin
 		{
@@ -97,8 +91,7 @@ namespace UnityEngine
 		internal static void BeginScript()
 		{
 			current = null;
-			color = backgroundColor = contentColor = Color.white;
-			enabled = true;
+			color = backgroundColor = Color.white;
 			depth = 0;
 			clips.Clear(); offsets.Clear();
 			offset = Vector2.zero;
@@ -132,7 +125,7 @@ namespace UnityEngine
 			if (!tap.HasValue || visible.width <= 0 || visible.height <= 0 || !visible.Contains(tap.Value)) return false;
 			lastTap = tap.Value;
 			tap = null;
-			return enabled;
+			return true;
 		}
 
 		private static string Name(Texture t) { return t == null ? "[]" : "[" + t.name + "]"; }
@@ -148,12 +141,9 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { Label(position, text, skin.label); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, Text(text, style)); }
-		public static void Label(Rect position, Texture image) { Label(position, image, skin.label); }
 		public static void Label(Rect position, Texture image, GUIStyle style) { Record("Label", position, Name(image)); }
-		public static void Box(Rect position, string text) { Record("Box", position, text); }
 
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, Name(image)); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 
 		/// <summary>A tap inside sets the value under the point.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
@@ -197,8 +187,6 @@ namespace UnityEngine
 		public Font font;
 		public int fontSize;
 		public TextAnchor anchor;
-		public TextAnchor alignment;
-		public Vector2 pixelOffset;
 		public Material material = new Material();
 		public Color color { get { return material.color; } set { material.color = value; } }
 	}

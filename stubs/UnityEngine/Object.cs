@@ -23,12 +23,10 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && IsNull(this); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public int GetInstanceID() { return GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		/// <summary>Destroys at the end of the frame, or once t seconds of game time have passed.</summary>
 		public static void Destroy(Object obj, float t = 0) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { Engine.KeepOnLoad(obj); }
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
@@ -40,7 +38,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool inScene, keepOnLoad;
 		private bool selfActive = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -55,7 +52,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy { get { return inScene && !destroyed && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value) { Engine.ChangeActivation(this, go => go.selfActive = value); }
 		public void SetActiveRecursively(bool state)
@@ -100,39 +96,13 @@ namespace UnityEngine
 				if (!c.destroyed && c is T) list.Add((T)c);
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			foreach (var t in transform.Subtree())
-			{
-				var c = t.gameObject.GetComponent<T>();
-				if (c != null && t.gameObject.activeInHierarchy) return c;
-			}
-			return null;
-		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
-		{
-			var list = new List<T>();
-			foreach (var t in transform.Subtree())
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
-
-		public void SendMessage(string methodName) { foreach (var c in components.ToArray()) Engine.Send(c, methodName); }
-
-		public bool CompareTag(string t) { return tag == t; }
-
 		/// <summary>The first active object of that name.</summary>
 		public static GameObject Find(string name) { return Engine.Objects.Find(go => go.activeInHierarchy && go.name == name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
+		public static GameObject FindWithTag(string tag)
 		{
 			foreach (var go in Engine.Objects)
 				if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.Objects.FindAll(go => go.activeInHierarchy && go.tag == tag).ToArray();
 		}
 	}
 
@@ -156,12 +126,7 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public bool CompareTag(string t) { return go.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -183,22 +148,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			var m = Engine.FindMethod(GetType(), methodName, 0);
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -207,7 +159,6 @@ namespace UnityEngine
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		internal object waitingFor;
 		internal float resumeAt;
@@ -226,7 +177,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }

@@ -49,17 +49,12 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
-		public Vector3 velocity;
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -78,15 +73,6 @@ namespace UnityEngine
 			return list;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, distance);
-		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity)
 		{
 			var hits = RaycastAll(ray, distance);
@@ -117,15 +103,9 @@ namespace UnityEngine
 					if (near > far) miss = true;
 				}
 				if (miss || inside || axis < 0) continue;
-				var normal = Vector3.zero;
-				normal[axis] = -Mathf.Sign(ray.direction[axis]);
-				hits.Add(new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near), normal = normal });
+				hits.Add(new RaycastHit { collider = c, distance = near });
 			}
 			return hits.ToArray();
-		}
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity)
-		{
-			return RaycastAll(new Ray(origin, direction), distance);
 		}
 
 		/// <summary>Trigger enter and exit between the colliders of a rigidbody's objects and trigger colliders.</summary>
@@ -146,7 +126,7 @@ namespace UnityEngine
 				foreach (var b in boxes.Keys)
 				{
 					if (a == b || !(a.isTrigger || b.isTrigger) || b.attachedRigidbody == body) continue;
-					if (b.attachedRigidbody != null && b.GetInstanceID() < a.GetInstanceID()) continue;
+					if (b.attachedRigidbody != null && b.GetHashCode() < a.GetHashCode()) continue;
 					Vector3[] ba = boxes[a], bb = boxes[b];
 					bool overlap = true;
 					for (int i = 0; i < 3; i++) overlap &= ba[0][i] <= bb[1][i] && bb[0][i] <= ba[1][i];

@@ -10,17 +10,13 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1;
 
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { time = deltaTime = 0; frameCount = 0; timeScale = 1; }
 		internal static void BeginFrame(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
@@ -41,7 +37,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 		/// <summary>True from LoadLevel until the level is built at the end of the frame.</summary>
 		public static bool isLoadingLevel { get { return Engine.IsLoading; } }
-		public static int loadedLevel { get { return Engine.LoadedLevel; } }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
 		public static void Quit() { Engine.QuitRequested = true; }
 	}
@@ -76,7 +71,7 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void Save()
+		private static void Save()
 		{
 			if (path == null) return;
 			using (var w = new StreamWriter(path))
@@ -92,8 +87,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 	}
 
 	public enum KeyCode { None, Escape, Home, Q, S, H, Space, LeftArrow, RightArrow, UpArrow, DownArrow }
@@ -105,7 +98,6 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -118,13 +110,11 @@ namespace UnityEngine
 
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
-		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
 		public static void FeedKey(KeyCode key) { queuedKeys.Add(key); }
 		/// <summary>Queues the touches of one frame; frames are used in the order fed.</summary>
 		public static void FeedTouches(params Touch[] frame) { queuedTouches.Enqueue(frame); }
-		public static bool HasQueuedInput { get { return queuedKeys.Count > 0 || queuedTouches.Count > 0; } }
 
 		internal static void Reset() { queuedKeys.Clear(); keysDown.Clear(); queuedTouches.Clear(); current = new Touch[0]; }
 		internal static void BeginFrame()
@@ -139,7 +129,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void Break() { }
@@ -149,7 +138,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-		public static string Folder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+		private static readonly string Folder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		internal static void Reset() { loaded.Clear(); }
 

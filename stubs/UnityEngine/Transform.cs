@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public sealed class Transform : Component, IEnumerable
 	{
 		private Vector3 pos = Vector3.zero, scale = Vector3.one;
@@ -76,8 +74,6 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string name) { return Find(name); }
 
-		public bool IsChildOf(Transform p) { return this == p || (parentTransform != null && parentTransform.IsChildOf(p)); }
-
 		/// <summary>This transform and all below it, parents first.</summary>
 		internal IEnumerable<Transform> Subtree()
 		{
@@ -97,29 +93,18 @@ namespace UnityEngine
 			var v = Quaternion.Inverse(rot) * (p - pos);
 			return new Vector3(scale.x == 0 ? 0 : v.x / scale.x, scale.y == 0 ? 0 : v.y / scale.y, scale.z == 0 ? 0 : v.z / scale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? rotation * translation : translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		/// <summary>Moves in the transform's own axes.</summary>
+		public void Translate(Vector3 translation) { position += rotation * translation; }
 
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			var q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) rot = rot * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { rot = rot * Quaternion.AngleAxis(angle, axis); }
+		/// <summary>Turns about the transform's own axes.</summary>
+		public void Rotate(Vector3 eulerAngles) { rot = rot * Quaternion.Euler(eulerAngles); }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Vector3 worldPosition)
 		{
 			var d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}
 }
