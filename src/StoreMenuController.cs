@@ -303,6 +303,8 @@ public class StoreMenuController : MonoBehaviour
 
     private void OnBuyButtonClicked(StoreButton button)
     {
+        if (button.IsBought) return;
+
         switch (button.ButtonType)
         {
             case StoreMenuButtonType.PowerUp:
@@ -731,8 +733,8 @@ public class StoreMenuController : MonoBehaviour
 
             buyButtonStyle.padding.top = 2;
 
-            // The buy rect is handled here even after purchase, so clicks still reach the
-            // controller; the power-up handler ignores them once the top level is reached.
+            // The buy rect is handled here even after purchase; the controller ignores taps on a
+            // bought item, so it is neither charged nor reported again.
             if (AudioController.ButtonSound(Tools.ScaledRect(info.buyButtonRect.x, info.buyButtonRect.y + padding, info.buyButtonRect.width, info.buyButtonRect.height), string.Empty, buyButtonStyle))
             {
                 Debug.Log("Buy button '" + Name + "' clicked");

@@ -249,12 +249,14 @@ namespace Game.Tests
 		[Fact]
 		public void BoughtJerseyIsActiveAndGivesItsLives()
 		{
-			Start("TotalBottles=25000");
+			Start("TotalBottles=60000");
 			Tap("Upgrade");
 			Assert.True(Has(TapBuy("Away Jersey"), "Active"));
 			Assert.Single(Engine.Drawn, e => e.Text == "Active");
 			Assert.Equal((int)PersonController.PlayerVehicle.HoverBoard, PlayerPrefs.GetInt(StoreMenuController.PlayerVehicleKey));
-			Assert.Equal(0, PlayerPrefs.GetInt("TotalBottles"));
+			Assert.Equal(35000, PlayerPrefs.GetInt("TotalBottles"));
+			TapBuy("Away Jersey");
+			Assert.Equal(35000, PlayerPrefs.GetInt("TotalBottles"));
 			Tap("Back");
 			Tap("Play");
 			Tap("Normal");
