@@ -38,8 +38,12 @@ public class Characterselection : MonoBehaviour {
 		case "Character selection":
 		{
 			// PlayerPrefs key "j" holds the shown character index between clicks; opening the
-			// panel resets it to 0.
+			// panel resets it to 0 and shows the first character again.
 			PlayerPrefs.SetInt("j",0);
+			for (k = 0; k < character.Length; k++)
+				character[k].SetActive(k == 0);
+			nextpriviousbutton[0].SetActive(true);
+			nextpriviousbutton[1].SetActive(false);
 			mainmenu.SetActive(false);
 			selectionpanel.SetActive(true);
 			mainscreencharacter.SetActive(false);

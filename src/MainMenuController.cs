@@ -69,7 +69,7 @@ public class MainMenuController : MonoBehaviour {
                 	Characterselection.instance.selectbutton.SetActive (false);}
 			}
 			
-			if(GUI.Button (new Rect(0 ,Screen.height-10 , 155, 60), "Upgrade"))
+			if(GUI.Button (new Rect(0 ,Screen.height-70 , 155, 60), "Upgrade"))
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StoreMenu);
@@ -77,7 +77,7 @@ public class MainMenuController : MonoBehaviour {
                 	Characterselection.instance.selectbutton.SetActive (false);}
 			}
 			
-			if(GUI.Button (new Rect(Screen.width-100 ,Screen.height-10 , 155, 60), "L.Board"))
+			if(GUI.Button (new Rect(Screen.width-100 ,Screen.height-70 , 155, 60), "L.Board"))
 			{
 				 
                 ShowLeaderboard();
@@ -101,7 +101,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StatsMenu);
-				Characterselection.instance = null;
                
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);
@@ -113,7 +112,6 @@ public class MainMenuController : MonoBehaviour {
 			
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StoreMenu);
-				Characterselection.instance = null;
                 if(Characterselection.instance) {
                		 Characterselection.instance.selectbutton.SetActive (false);}
 			}
@@ -137,7 +135,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.OptionsMenu);
-                Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);
                 }
@@ -148,7 +145,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StatsMenu);
-                Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);}
 			}
@@ -157,7 +153,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StoreMenu);
-				Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);}
 			}
@@ -178,7 +173,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.OptionsMenu);
-				 Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);}
 			}
@@ -187,7 +181,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StatsMenu);
-                Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);
                 }
@@ -198,7 +191,6 @@ public class MainMenuController : MonoBehaviour {
 			{
 				
 				SelectModeSceneController.Instance.SetUiType (SelectModeSceneController.UIType.StoreMenu);
-                Characterselection.instance = null;
                 if(Characterselection.instance) {
                 	Characterselection.instance.selectbutton.SetActive (false);
                 }

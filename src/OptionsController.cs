@@ -88,7 +88,10 @@ public class OptionsController : MonoBehaviour {
 
 			SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.MainMenu);
 			
-			Characterselection.instance = null;
+			if (Characterselection.instance)
+			{
+				Characterselection.instance.selectbutton.SetActive(true);
+			}
 
 			Debug.Log ("back button is pressed");
 

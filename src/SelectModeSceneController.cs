@@ -57,10 +57,10 @@ public class SelectModeSceneController : MonoBehaviour
 
     private void SetMenuVisibility(UIType type, bool v)
     {
-        var obj = GetMenu(type).gameObject;
-        if (obj != null)
+        var menu = GetMenu(type);
+        if (menu != null)
         {
-            obj.SetActiveRecursively(v);
+            menu.gameObject.SetActiveRecursively(v);
         }
     }
 
@@ -72,7 +72,10 @@ public class SelectModeSceneController : MonoBehaviour
 	private void ShowMenu(UIType type)
 	{
         SetMenuVisibility(type, true);
-        GetMenu(type).ResetCloudsDeltaTime();
+        if (GetMenu(type) != null)
+        {
+            GetMenu(type).ResetCloudsDeltaTime();
+        }
 	}
 
 	#endregion

@@ -242,6 +242,10 @@ public class StoreMenuController : MonoBehaviour
             else
             {
                 SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.MainMenu);
+                if (Characterselection.instance)
+                {
+                    Characterselection.instance.selectbutton.SetActive(true);
+                }
             }
         }
     }

@@ -105,6 +105,7 @@ public class timer : MonoBehaviour
 						sec = count % 60;
 						int i = 0;
 						texttime = string.Format ("{0}{1}:{2}{3}", i.ToString (), min.ToString (), i.ToString (), sec.ToString ());
+						guiText.text = texttime;
 				}
 		}
 		

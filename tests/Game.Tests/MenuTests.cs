@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Level 0 through the host as a user taps at 640x960: each job, then the rules they rest on.</summary>
+	/// <summary>Level 0 through the host as a user taps (at 640x960 unless StartOn says otherwise): each job, then the rules they rest on.</summary>
 	public class MenuTests : IDisposable
 	{
 		private const string TooFew = "Sorry, you have too few footballs to purchase the item.";
@@ -30,10 +30,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>Starts the player from a prefs file holding the given "key=int" values.</summary>
-		private void Start(params string[] ints)
+		private void Start(params string[] ints) { StartOn(640, 960, ints); }
+
+		private void StartOn(int width, int height, params string[] ints)
 		{
 			File.WriteAllLines(prefs, ints.Select(s => s.Replace("=", "\tint\t")));
-			host = new Host(640, 960, prefs, 1);
+			host = new Host(width, height, prefs, 1);
 		}
 
 		private string Tap(string text)
@@ -75,6 +77,9 @@ namespace Game.Tests
 			Start();
 			foreach (var b in new[] { "Settings", "Stats", "Upgrade", "L.Board", "Play", "MultiPlayer" }) Assert.True(Shows("Button", b), b);
 			Assert.Empty(Engine.Errors);
+			// Up to 520 high the bottom buttons still show whole (Drawn holds what lies on screen).
+			StartOn(320, 480);
+			foreach (var b in new[] { "Upgrade", "L.Board" }) Assert.Equal(60, Engine.Drawn.Single(e => e.Text == b).Rect.height);
 		}
 
 		[Fact]
@@ -267,7 +272,7 @@ namespace Game.Tests
 		[Fact]
 		public void SurvivalIsLockedUntilBought()
 		{
-			Start("TotalBottles=50000");
+			Start("TotalBottles=100000");
 			Tap("Play");
 			Tap("Survival");
 			Assert.True(Shows("Label", "Survival Mode is locked. Unlock it in the store."));
@@ -276,6 +281,9 @@ namespace Game.Tests
 			Assert.Equal(0, Engine.LoadedLevel);
 			Tap("Upgrade");
 			Assert.True(Has(TapBuy("Survival Mode"), "Bought"));
+			Assert.Equal(50000, PlayerPrefs.GetInt("TotalBottles"));
+			TapBuy("Survival Mode");
+			Assert.Equal(50000, PlayerPrefs.GetInt("TotalBottles"));
 			Tap("Back");
 			Tap("Play");
 			Tap("Survival");
@@ -300,9 +308,10 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CharacterIndexIsKeptBetweenClicks()
+		public void CharacterSelectionKeepsItsIndexAndHidesUnderMenus()
 		{
-			Start();
+			// 1201 to 1999 high, where Settings too hides the selection button.
+			StartOn(1024, 1536);
 			Click("Character selection");
 			Assert.False(Active("privious"));
 			Click("next");
@@ -313,6 +322,18 @@ namespace Game.Tests
 			Click("next");
 			Click("next");
 			Assert.True(Active("Character4") && !Active("next"));
+			// Opened again, the panel starts over at the first character.
+			Click("back");
+			Click("Character selection");
+			Assert.True(Active("Character1") && !Active("Character4") && !Active("privious") && Active("next"));
+			Click("back");
+			foreach (var menu in new[] { "Settings", "Stats", "Upgrade" })
+			{
+				Tap(menu);
+				Assert.False(Active("Character selection"), menu);
+				Tap("Back");
+				Assert.True(Active("Character selection"), menu);
+			}
 			Assert.Empty(Engine.Errors);
 		}
 	}
