@@ -72,9 +72,10 @@ public class SelectModeSceneController : MonoBehaviour
 	private void ShowMenu(UIType type)
 	{
         SetMenuVisibility(type, true);
-        if (GetMenu(type) != null)
+        var menu = GetMenu(type);
+        if (menu != null)
         {
-            GetMenu(type).ResetCloudsDeltaTime();
+            menu.ResetCloudsDeltaTime();
         }
 	}
 
