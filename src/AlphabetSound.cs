@@ -24,8 +24,7 @@ public class AlphabetSound : MonoBehaviour {
 	/// </summary>
 	public void PlaySound(int k)
 	{
-		int j = k;
-		audio.clip = AlphabetSoundList [j];
+		audio.clip = AlphabetSoundList [k];
 		audio.Play ();
 	}
 }

@@ -382,10 +382,10 @@ public class GameController : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		// Convert.ToUInt32 throws OverflowException on a negative score or one above
 		// uint.MaxValue.
-		Nextpeer.ReportScoreForCurrentTournament((uint)(System.Convert.ToUInt32(StatsController.Instance.Score)));
+		Nextpeer.ReportScoreForCurrentTournament(System.Convert.ToUInt32(StatsController.Instance.Score));
 		if(Nextpeer.IsCurrentlyInTournament())
 		{
-			Nextpeer.ReportControlledTournamentOverWithScore((uint)(System.Convert.ToUInt32(StatsController.Instance.Score)));
+			Nextpeer.ReportControlledTournamentOverWithScore(System.Convert.ToUInt32(StatsController.Instance.Score));
 		}
 		
 		yield return new WaitForEndOfFrame();

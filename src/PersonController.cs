@@ -281,8 +281,7 @@ public class PersonController :  MonoBehaviour
 			{
 				return true;
 			}
-			var prev = lastTerrainPart;
-			if (currTerrainPart != prev)
+			if (currTerrainPart != lastTerrainPart)
 			{
 				return true;
 			}
@@ -304,8 +303,7 @@ public class PersonController :  MonoBehaviour
         var ray = new Ray(Person.position, direction);
         Debug.DrawLine(Person.position, Person.position + direction * collideRadius, Color.red);
         RaycastHit hit;
-        var isWall = Physics.Raycast(ray, out hit, collideRadius) && Wall.IsWall(hit.collider.gameObject);
-        return isWall;
+        return Physics.Raycast(ray, out hit, collideRadius) && Wall.IsWall(hit.collider.gameObject);
     }
 
 

@@ -602,7 +602,7 @@ public class UIController : MonoBehaviour
 			}
 			
 			leftText.alignment = TextAnchor.UpperRight;
-			leftText.normal.textColor = (Color)Color.white;
+			leftText.normal.textColor = Color.white;
 			
 			GUIStyle rightText = new GUIStyle();
 			rightText.font = Rightfont;
@@ -624,7 +624,7 @@ public class UIController : MonoBehaviour
 			}
 			
 			rightText.alignment = TextAnchor.UpperLeft;
-			rightText.normal.textColor = (Color)Color.black;
+			rightText.normal.textColor = Color.black;
 			
 			paddingY = 0f;
 			

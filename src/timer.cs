@@ -82,17 +82,15 @@ public class timer : MonoBehaviour
 				if (!stopTimer) {
 						count = count + 1;
 						// Example: count 75 gives min 1 and sec 15.
-						min = (int)count / 60;
+						min = count / 60;
 						sec = count % 60;
 						if (sec < 10) {
-								int i = 0;
 								// Seconds below 10 get a leading zero; minutes only while below
 								// 10, e.g. count 65 gives 01:05.
-								texttime = string.Format ("{0}{1}:{2}{3}", min < 10 ? i.ToString () : "", min.ToString (), i.ToString (), sec.ToString ());
+								texttime = string.Format ("{0}{1}:{2}{3}", min < 10 ? "0" : "", min.ToString (), "0", sec.ToString ());
 						} else if (min < 10) {
-								int i = 0;
 								// Seconds are already two digits here, e.g. count 75 gives 01:15.
-								texttime = string.Format ("{0}{1}:{2}", i.ToString (), min.ToString (), sec.ToString ());
+								texttime = string.Format ("{0}{1}:{2}", "0", min.ToString (), sec.ToString ());
 						} else {
 								texttime = string.Format ("{0}:{1}", min.ToString (), sec.ToString ());
 						}	
@@ -101,10 +99,9 @@ public class timer : MonoBehaviour
 						// Each tick while stopped holds count at zero, so counting restarts at
 						// 00:01 once stopTimer clears.
 						count = 0;
-						min = (int)count / 60;
+						min = count / 60;
 						sec = count % 60;
-						int i = 0;
-						texttime = string.Format ("{0}{1}:{2}{3}", i.ToString (), min.ToString (), i.ToString (), sec.ToString ());
+						texttime = string.Format ("{0}{1}:{2}{3}", "0", min.ToString (), "0", sec.ToString ());
 						guiText.text = texttime;
 				}
 		}
