@@ -36,7 +36,7 @@ public class GameController : MonoBehaviour
 	#region Characters
 
 	private GameObject currentCharacter;
-	[HideInInspector] public GameObject saveCharacterString;
+	[HideInInspector] public GameObject savedCharacter;
 	private Vector3 savePersonCameraPosition;
 
 	#endregion
@@ -297,16 +297,16 @@ public class GameController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// When character is null the stringPerson prefab is instantiated. When fromWormhole is set,
-	/// stringPerson is remembered and the saved camera position is put back; otherwise the current
+	/// When character is null the person prefab is instantiated. When fromWormhole is set,
+	/// person is remembered and the saved camera position is put back; otherwise the current
 	/// camera position is saved first.
 	/// </summary>
-	public void ChangeCharacterOnScene(GameObject stringPerson, bool fromWormhole, GameObject character = null)
+	public void ChangeCharacterOnScene(GameObject person, bool fromWormhole, GameObject character = null)
     {
-		Debug.Log("Character on scene " + stringPerson);
+		Debug.Log("Character on scene " + person);
 		
 		if (fromWormhole)
-			saveCharacterString = stringPerson;
+			savedCharacter = person;
 		else
 			savePersonCameraPosition = PersonController.Instance.personCamera.transform.localPosition;
 		
@@ -316,7 +316,7 @@ public class GameController : MonoBehaviour
 		currentCharacter = null;
 		
 		if (character==null)
-			currentCharacter = (GameObject)Object.Instantiate(stringPerson, stringPerson.transform.position, stringPerson.transform.rotation);
+			currentCharacter = (GameObject)Object.Instantiate(person, person.transform.position, person.transform.rotation);
 		else
 			currentCharacter = (GameObject)Object.Instantiate(character, character.transform.position, character.transform.rotation);
 		

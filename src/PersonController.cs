@@ -123,8 +123,8 @@ public class PersonController :  MonoBehaviour
     private bool alcoholIsOver;
     public bool smashed;
     public bool IsFlyMode = true;
-    private float FlyModeYFolowingCameraPosition = -5.8f;
-    private float RoadRunModeYFolowingCameraPosition = -12.8f;
+    private float FlyModeYFollowingCameraPosition = -5.8f;
+    private float RoadRunModeYFollowingCameraPosition = -12.8f;
     private float CameraDeltaY = -7f;
     public float bridgeCameraDistance = 5f;
     private Vector3 fallVelocity = new Vector3(0.5f, 0f, 5f);
@@ -643,14 +643,14 @@ public class PersonController :  MonoBehaviour
     {
 		get
 		{
-			var avaliable = (Time.time - gameStartTime) / speedIncreasingTime;
-			if (avaliable >= 1)
+			var rampProgress = (Time.time - gameStartTime) / speedIncreasingTime;
+			if (rampProgress >= 1)
 			{
 				return forwardMaxMovingSpeed;
 			}
 			else
 			{
-				return forwardMinMovingSpeed + avaliable * (forwardMaxMovingSpeed - forwardMinMovingSpeed);
+				return forwardMinMovingSpeed + rampProgress * (forwardMaxMovingSpeed - forwardMinMovingSpeed);
 			}
 		}
     }
@@ -741,7 +741,7 @@ public class PersonController :  MonoBehaviour
             }
             else
             {
-                GameController.Instance.ChangeCharacterOnScene(GameController.Instance.saveCharacterString, true, null);
+                GameController.Instance.ChangeCharacterOnScene(GameController.Instance.savedCharacter, true, null);
                 stationaryYPos -= IsFlyMode ? CameraDeltaY : 0f;
             }
             Person.position = StationaryPosition;

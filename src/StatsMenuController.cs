@@ -67,7 +67,7 @@ public class StatsMenuController : MonoBehaviour
         GUI.Label(Tools.ScaleRect(singleHeaderRect, true, false), "Single Run", title);
 
         // N0 adds group separators for the current culture, e.g. 1234567 shows as "1,234,567".
-        var singelData = new Dictionary<string, string>
+        var singleData = new Dictionary<string, string>
         {
             { "Highest Score:", string.Format("{0:N0}", StatsController.Instance.HighestScore) },
             { "Longest Run:", string.Format("{0} m", StatsController.Instance.LongestFly) },
@@ -97,7 +97,7 @@ public class StatsMenuController : MonoBehaviour
             GUI.skin.label.fontSize = 25;
         }
 
-        MenuScreen.DisplayListPair(singelData, menuSkin, inGameSkin.font, menuSkin.font, singleTextRect, singleTextPadding);
+        MenuScreen.DisplayListPair(singleData, menuSkin, inGameSkin.font, menuSkin.font, singleTextRect, singleTextPadding);
 
         //texts
         GUI.Label(Tools.ScaleRect(totalHeaderRect, true, false), "All Time", title);

@@ -126,19 +126,19 @@ public class StoreMenuController : MonoBehaviour
 
     public static bool IsVehicleBought(PersonController.PlayerVehicle vehicle)
     {
-        var vehicelKey = default(string);
+        var vehicleKey = default(string);
         switch (vehicle)
         {
             case PersonController.PlayerVehicle.HoverBoard:
-                vehicelKey = HoverBoardButtonId;
+                vehicleKey = HoverBoardButtonId;
                 break;
 
             case PersonController.PlayerVehicle.StolenCape:
-                vehicelKey = StolenCapeButtonId;
+                vehicleKey = StolenCapeButtonId;
                 break;
 
             case PersonController.PlayerVehicle.UFOFromPluto:
-                vehicelKey = UFOFromPlutoButtonId;
+                vehicleKey = UFOFromPlutoButtonId;
                 break;
 
             // Any vehicle without a price, including TheFatDragon, is treated as always owned.
@@ -147,7 +147,7 @@ public class StoreMenuController : MonoBehaviour
 
         // Keys are built as button id plus "IsBought", the same form MarkItemAsBought writes, e.g.
         // "HoverBoardIsBought". A missing key reads as 0, so the jersey counts as not bought.
-        return PlayerPrefs.GetInt(vehicelKey + IsBoughtPlayerPrefsPostfix) != 0;
+        return PlayerPrefs.GetInt(vehicleKey + IsBoughtPlayerPrefsPostfix) != 0;
     }
 
     #endregion
@@ -804,24 +804,24 @@ public class StoreMenuController : MonoBehaviour
 
             style = new GUIStyle {font = InGameSkin.font,fontSize = 50, alignment = TextAnchor.MiddleRight, normal = { textColor = IsBought == false ? new Color(1f, 1f, 1f) : new Color(1f, 1f, 1f) } };
 
-            string bottelsLabel;
+            string bottlesLabel;
 
             // The price shows only until the item is bought; after that the label shows whether it
             // is the active choice.
             if (IsBought == false)
             {
-                bottelsLabel = string.Format("{0:N0}", BottlesCount);
+                bottlesLabel = string.Format("{0:N0}", BottlesCount);
             }
             else if (IsSelected)
             {
-                bottelsLabel = "Active";
+                bottlesLabel = "Active";
             }
             else
             {
-                bottelsLabel = "Bought";
+                bottlesLabel = "Bought";
             }
 
-            GUI.Label(Tools.ScaledRect(info.bottlesRect.x, info.bottlesRect.y + padding, info.bottlesRect.width, info.bottlesRect.height), bottelsLabel, style);
+            GUI.Label(Tools.ScaledRect(info.bottlesRect.x, info.bottlesRect.y + padding, info.bottlesRect.width, info.bottlesRect.height), bottlesLabel, style);
 
             if (IsBought == false)
             {

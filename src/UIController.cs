@@ -345,9 +345,7 @@ public class UIController : MonoBehaviour
         }
 
 
-        // Despite the names, rightText styles the white, right-aligned captions in the left rect.
-        // leftText styles the black values in the right rect.
-        GUIStyle rightText = new GUIStyle()
+        GUIStyle leftText = new GUIStyle()
         {
             font = menuSkin.font,
             alignment = TextAnchor.UpperRight,
@@ -357,7 +355,7 @@ public class UIController : MonoBehaviour
 		    }
         };
 
-        GUIStyle leftText = new GUIStyle()
+        GUIStyle rightText = new GUIStyle()
         {
             font = Resources.Load("Mido-score") as Font,
             alignment = TextAnchor.UpperLeft,
@@ -369,42 +367,42 @@ public class UIController : MonoBehaviour
 
         if (Screen.height <= 520)
         {
-            leftText.fontSize = 40;
             rightText.fontSize = 40;
+            leftText.fontSize = 40;
         }
         else if (Screen.height <= 1200)
         {
-            leftText.fontSize = 40;
             rightText.fontSize = 40;
+            leftText.fontSize = 40;
         }
         else if (Screen.height >= 2000)
         {
-            leftText.fontSize = 70;
             rightText.fontSize = 70;
+            leftText.fontSize = 70;
         }
         else
         {
-            leftText.fontSize = 40;
             rightText.fontSize = 40;
+            leftText.fontSize = 40;
         }
 
         paddingY = 0f;
-        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Score:"), rightText);
+        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Score:"), leftText);
         // N0 adds group separators and drops decimals, for example 12345 becomes "12,345",
         // depending on the current culture.
-        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0:N0}", StatsController.Instance.Score), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0:N0}", StatsController.Instance.Score), rightText);
 
         paddingY += pauseMenuTextPadding;
-        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Distance:"), rightText);
-        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0} m", StatsController.Instance.Distance), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Distance:"), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0} m", StatsController.Instance.Distance), rightText);
 
         paddingY += pauseMenuTextPadding;
-        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Footballs:"), rightText);
-        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0}", StatsController.Instance.BottlesCount), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Footballs:"), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0}", StatsController.Instance.BottlesCount), rightText);
 
         paddingY += pauseMenuTextPadding;
-        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Multiplier:"), rightText);
-        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0} x", StatsController.Instance.Multiplier), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuLeftTextRect.x, pauseMenuLeftTextRect.y + paddingY, pauseMenuLeftTextRect.width, pauseMenuLeftTextRect.height), string.Format("{0}", "Multiplier:"), leftText);
+        GUI.Label(Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + paddingY, pauseMenuRightTextRect.width, pauseMenuRightTextRect.height), string.Format("{0} x", StatsController.Instance.Multiplier), rightText);
     }
 
 
