@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Level 0 through the host as a user taps (at 640x960 unless StartOn says otherwise): each job, then the rules they rest on.</summary>
+	/// <summary>Level 0 through the host as a user taps (at 640x960 unless StartOn says otherwise): what a user does, then the rules it rests on.</summary>
 	public class MenuTests : IDisposable
 	{
 		private const string TooFew = "Sorry, you have too few footballs to purchase the item.";
@@ -69,7 +69,7 @@ namespace Game.Tests
 
 		private static bool Has(DrawnElement[] row, string text) { return row.Any(e => e.Text == text); }
 
-		// Jobs
+		// What a user does
 
 		[Fact]
 		public void MainMenuShowsItsButtons()

@@ -79,7 +79,7 @@ namespace Game.Tests
 			File.Delete(prefs);
 		}
 
-		#region Jobs
+		#region What a user does
 
 		[Fact]
 		public void HudCountsDistanceAndFootballs()
