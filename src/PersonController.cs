@@ -1067,11 +1067,7 @@ public class PersonController :  MonoBehaviour
         {
             Turn(false);
         }
-        if (movingUp)
-        {
-            UpAnimationDuration();
-        }
-        else if (movingDown)
+        if (IsVerticalMotion)
         {
             UpAnimationDuration();
         }
